@@ -136,6 +136,7 @@ public class raycasthitt : MonoBehaviour
 
                 // Hitting a hostage fails the level.
                 GameObject.FindWithTag("UICanvas").GetComponent<UIMange>().gameover();
+                PlayerPrefs.SetInt("firehit", 0);
 
             }
 
