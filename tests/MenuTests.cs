@@ -41,8 +41,8 @@ public class MenuTests : Play
         Assert.True(Shown("musicoffbtn") && !Shown("musiconbtn") && Shown("soundoffbtn") && !Shown("soundonbtn"));
         Again("scene MainMenu");
         Assert.True(Part<AudioSource>("MainMenu").mute && Shown("musicoffbtn") && Shown("soundoffbtn"));
-        More("scene LevelSelection");
-        Assert.True(Part<AudioSource>("LevelSelection").mute);
+        More("scene LevelSelection", "add Uimanager");
+        Assert.True(Part<AudioSource>("LevelSelection").mute && Part<AudioSource>("Uimanager").mute);
         More("scene FirstPerson");
         Assert.Equal(0, AudioListener.volume);
         More("scene MainMenu", "tap MusicOff", "tap SoundOff");
