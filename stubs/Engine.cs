@@ -11,7 +11,7 @@ namespace UnityEngine
         public const float step = 0.02f;
         public static readonly List<GameObject> scene = new List<GameObject>();
         public static Action<string> build;
-        public static double time;
+        internal static double time;
         public static bool click, quit;
         internal static string next;
         static readonly List<KeyValuePair<GameObject, double>> doomed = new List<KeyValuePair<GameObject, double>>();

@@ -12,7 +12,7 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    public enum ForceMode { Force, Impulse }
+    public enum ForceMode { Impulse }
 
     public class Rigidbody : Component
     {
