@@ -24,8 +24,8 @@ public class HealthBar : MonoBehaviour {
      
         if (other.transform.root.tag == "Player")
         {
-            gameObject.AddComponent<AudioSource>();
-            gameObject.GetComponent<AudioSource>().PlayOneShot(packageGain);
+            // The pack is destroyed below, so the sound plays from a source of its own.
+            AudioSource.PlayClipAtPoint(packageGain, transform.position);
              // fillAmount is clamped to 0..1, so each pickup adds a fifth of a full bar.
              healthSlider.GetComponent<Image>().fillAmount += 0.2f;
             Destroy(gameObject);

@@ -203,8 +203,8 @@ public class UIMange : MonoBehaviour
         if(PlayerPrefs.GetInt("unlock")<=PlayerPrefs.GetInt("Levelno"))
             PlayerPrefs.SetInt("unlock", (PlayerPrefs.GetInt("Levelno")+1));    
 
-        // Update can call this on every frame, so this flag limits the 200 reward to once per
-        // scene.
+        // Limits the 200 reward to once per scene. In modes 1 and 2, Update calls this only while
+        // the flag is false.
         if (payment == false)
         {
             payment = true;
@@ -237,7 +237,7 @@ public class UIMange : MonoBehaviour
 
     public void gameover()
     {
-        // Mutes all audio and freezes time. Rewardvideo restarts time.
+        // Mutes all audio and freezes time. Rewardvideo restarts both.
         AudioListener.volume = 0;
         FailedDialog.SetActive(true);
 
@@ -310,6 +310,9 @@ public class UIMange : MonoBehaviour
         fillImg.fillAmount=1;
         FailedDialog.SetActive(false);
         Time.timeScale = 1;
+        // A "Sound" preference of 1 keeps the level muted, as raycasthitt.Start set it.
+        if (PlayerPrefs.GetInt("Sound") != 1)
+            AudioListener.volume = 1;
     }
 
     public void NextBtn()
@@ -497,7 +500,7 @@ public class UIMange : MonoBehaviour
                     // true on any level, which lets raycasthitt open doors.
                     completecheck = true;
             }
-            else
+            else if (payment == false)
                 Levelcomplete();
 
         }

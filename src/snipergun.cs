@@ -159,9 +159,9 @@ public class snipergun : MonoBehaviour
     public void Reloadguns()
     {
         
-        // Each reload uses up a spare magazine whatever the round count. ReloadCheck blocks
-        // shooting for 2 s.
-        if (MP5Maqzine!=0)
+        // Each reload uses up a spare magazine whatever the round count. A tap while a reload
+        // runs does nothing. ReloadCheck blocks shooting for 2 s.
+        if (MP5Maqzine!=0 && reloadrepeatcheck == false)
         {
            
             MP5Maqzine--;
@@ -200,9 +200,8 @@ public class snipergun : MonoBehaviour
 		if (reloadcheck==5) {
 			MP5builets = 6;
 
-			// With no arguments this cancels every pending Invoke on this component, including the
-			// shot timers.
-			CancelInvoke ();
+			// Stops only the repeating reload, so the pending reloadwait still runs.
+			CancelInvoke ("roloadkrde");
 			reloadcheck = 0;
 			anim.Play ("relodaction");
 		}	

@@ -168,6 +168,7 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             calls.Add(new Call { name = methodName, at = Engine.time + time, every = repeatRate });
         public void CancelInvoke() => calls.Clear();
+        public void CancelInvoke(string methodName) => calls.RemoveAll(c => c.name == methodName);
 
         internal void RunCalls()
         {

@@ -90,6 +90,7 @@ namespace UnityEngine
         public AudioClip clip;
 
         public void Play() => PlayOneShot(clip);
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => new AudioSource().PlayOneShot(clip);
 
         public void PlayOneShot(AudioClip clip)
         {

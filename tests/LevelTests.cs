@@ -41,7 +41,7 @@ public class LevelTests : Play
         for (int i = 0; i < 5; i++) More("wait 2", "tap ShootButton");
         Assert.Equal("0", Part<Text>("MP5BuiletText").text);
         Assert.Contains("sound reloadgun", More("wait 2", "tap ShootButton"));
-        More("tap Reloadguns", "tap ShootButton", "wait 2.5", "tap ShootButton");
+        More("tap Reloadguns", "tap Reloadguns", "tap ShootButton", "wait 2.5", "tap ShootButton");
         Assert.Equal("1", Part<Text>("MP5maqzineText").text);
         Assert.Equal("5", Part<Text>("MP5BuiletText").text);
         More("wait 2", "tap Reloadguns", "wait 2.5", "tap Reloadguns");
@@ -115,9 +115,9 @@ public class LevelTests : Play
         Assert.Equal(8, PlayerPrefs.GetInt("unlock"));
         Assert.Equal(200, PlayerPrefs.GetInt("earning"));
         Assert.Contains("ad interstitial", s);
-        More("wait 1.8");
+        Assert.DoesNotContain("ad interstitial", More("wait 1.8"));
         Assert.Equal(1, Time.timeScale);
-        More("wait 0.2", "pref Levelno 2", "wait 1");
+        More("wait 0.2", "pref Levelno 2", "tap Levelcomplete");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(200, PlayerPrefs.GetInt("earning"));
         Assert.Equal(8, PlayerPrefs.GetInt("unlock"));
@@ -130,6 +130,7 @@ public class LevelTests : Play
         Assert.Equal(1, Health);
         Assert.False(Shown("FailedDialog"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
