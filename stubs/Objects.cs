@@ -89,7 +89,6 @@ namespace UnityEngine
         internal override bool alive => !gone;
         public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool on)
@@ -167,7 +166,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             calls.Add(new Call { name = methodName, at = Engine.time + time, every = repeatRate });
-        public void CancelInvoke() => calls.Clear();
         public void CancelInvoke(string methodName) => calls.RemoveAll(c => c.name == methodName);
 
         internal void RunCalls()
