@@ -42,7 +42,7 @@ public class raycasthitt : MonoBehaviour
 
 
         
-        scopelus = GameObject.Find("ScopePlus").gameObject;
+        scopelus = GameObject.Find("ScopePlus");
         // Clears a shot flag left over from an earlier scene, so the first frame can't register a
         // hit.
         PlayerPrefs.SetInt("firehit", 0);
@@ -82,10 +82,6 @@ public class raycasthitt : MonoBehaviour
         // how long the debug line is drawn.
         if (Physics.Raycast(transform.position, fwd, out hit))
         {
-
-            float distanceToObstacle=0;
-
-            distanceToObstacle = hit.distance;
             if (hit.collider.tag == "DoorOpen")
             {
                 if (PlayerPrefs.GetInt("firehit") == 1)

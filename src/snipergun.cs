@@ -35,7 +35,6 @@ public class snipergun : MonoBehaviour
     {
         MP5BuiletText.text = MP5builets.ToString();
         anim = GetComponent<Animation>();
-		AudioSource aus=GetComponent<AudioSource> ();
 
 		
     }

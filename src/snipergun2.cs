@@ -26,7 +26,6 @@ public class snipergun2 : MonoBehaviour {
     void Start()
     {
         anim = GetComponent<Animation>();
-		AudioSource aus=GetComponent<AudioSource> ();
 		
     }
     public void scopinkr()

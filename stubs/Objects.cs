@@ -87,7 +87,6 @@ namespace UnityEngine
         }
 
         internal override bool alive => !gone;
-        public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
