@@ -17,13 +17,13 @@ public class CameraActive : MonoBehaviour {
             canActiveScript = false;
             playerCamera.SetActive(true);
             animationCamera.SetActive(false);
-            // Looked up by name, so renaming Method breaks the delayed flag.
-            Invoke("Method", 2f);
+            // Looked up by name, so renaming checkwait breaks the delayed flag.
+            Invoke("checkwait", 2f);
         }
       
 
 	}
-    void Method() {
+    void checkwait() {
         isCheck = true;
     }
 }

@@ -13,11 +13,11 @@ public class Objectives : MonoBehaviour {
     void Awake()
     {
         objectiveDialogue.SetActive(true);
-        // Invoke looks up the method by name, so renaming Method breaks this silently. Invoke
+        // Invoke looks up objectivewait by name, so renaming it breaks this silently. Invoke
         // counts scaled time, so the six seconds only pass once timeScale is above 0.
-        Invoke("Method",6.0f);
+        Invoke("objectivewait",6.0f);
     }
-    void Method()
+    void objectivewait()
     {
         objectiveDialogue.SetActive(false);
     }

@@ -220,7 +220,7 @@ public class UIMange : MonoBehaviour
 
 
 
-    void rewarwait()
+    void rewardwait()
     {
         rewardcheck = false;
     }

@@ -158,10 +158,10 @@ public class raycasthitt : MonoBehaviour
                         // be read below.
                         Destroy(disanim);
 
-                       GameObject j= Instantiate(Ragdoll);
-                        j.transform.position = disanim.transform.position;
-                        j.transform.rotation = disanim.transform.rotation;
-                        Destroy(j, 3);
+                       GameObject spawned= Instantiate(Ragdoll);
+                        spawned.transform.position = disanim.transform.position;
+                        spawned.transform.rotation = disanim.transform.rotation;
+                        Destroy(spawned, 3);
 
                     }
                     

@@ -26,7 +26,7 @@ public class snipergun : MonoBehaviour
 
     bool reloadrepeatcheck;
     bool ReloadCheck;
-    int reloadcheck;
+    int reloadcount;
     int MP5builets = 6;
     int MP5Maqzine = 2;
 
@@ -192,16 +192,16 @@ public class snipergun : MonoBehaviour
     {
 		
 
-		reloadcheck++;
+		reloadcount++;
 	
 		GetComponent<Animation>().Play("Reload_2_3");
 		
-		if (reloadcheck==5) {
+		if (reloadcount==5) {
 			MP5builets = 6;
 
 			// Stops only the repeating reload, so the pending reloadwait still runs.
 			CancelInvoke ("roloadkrde");
-			reloadcheck = 0;
+			reloadcount = 0;
 			anim.Play ("relodaction");
 		}	
         
