@@ -7,7 +7,7 @@ public class LevelTests : Play
     static float Health => Part<Image>("HealthBar").fillAmount;
 
     [Fact]
-    public void J9_ObjectiveFollowsLevelnoAndHidesAfterSixSeconds()
+    public void ObjectiveFollowsLevelnoAndHidesAfterSixSeconds()
     {
         Run("pref Levelno 3", "scene FirstPerson");
         Assert.StartsWith("Search and kill 8 enemies with assault rifles, be careful", Part<Text>("objective").text);
@@ -20,7 +20,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J10_VehiclePicksTheRifleAndSwitchweaponAlternatesWithThePistol()
+    public void VehiclePicksTheRifleAndSwitchweaponAlternatesWithThePistol()
     {
         Run("pref vehicle 1", "scene FirstPerson");
         Assert.True(Shown("sniperguns2") && Shown("RifleUI1") && !Shown("sniperguns"));
@@ -34,7 +34,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J11_MagazineRifleCountsRoundsAndReloadsFromSpareMagazines()
+    public void MagazineRifleCountsRoundsAndReloadsFromSpareMagazines()
     {
         Run("scene FirstPerson", "aim Door", "tap ShootButton", "tap ShootButton");
         Assert.Equal("5", Part<Text>("MP5BuiletText").text);
@@ -51,7 +51,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J12_SniperShootsOncePerRateAndScopesIn()
+    public void SniperShootsOncePerRateAndScopesIn()
     {
         Assert.Contains("animation Shoot", Run("pref vehicle 1", "scene FirstPerson", "aim Bombs", "tap ShootButton"));
         Assert.DoesNotContain("animation Shoot", More("wait 1.7", "tap ShootButton"));
@@ -63,7 +63,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J13_EnemyTakesFirerateHitsThenFallsAsARagdollPushedWhereHit()
+    public void EnemyTakesFirerateHitsThenFallsAsARagdollPushedWhereHit()
     {
         Run("scene FirstPerson", "aim Enemy1");
         Assert.Equal(Color.red, Part<Image>("ScopePlus").color);
@@ -82,7 +82,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J13_HostageShotPushesItsRagdollAndFailsTheLevel()
+    public void HostageShotPushesItsRagdollAndFailsTheLevel()
     {
         Run("scene FirstPerson", "aim Hostage", "tap ShootButton");
         Assert.True(Part<Rigidbody>("Arm").velocity.x < 0);
@@ -91,7 +91,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J14_ScopeZoomAndShotResetTheFieldOfView()
+    public void ScopeZoomAndShotResetTheFieldOfView()
     {
         Run("scene FirstPerson", "tap scopein", "wait 0.3");
         Assert.False(Shown("scope"));
@@ -107,7 +107,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J15_LastEnemyDownCompletesTheLevel()
+    public void LastEnemyDownCompletesTheLevel()
     {
         var s = Run("pref Mode 1", "pref Levelno 7", "pref unlock 3", "pref vehicle 1", "scene FirstPerson",
             "aim Enemy1", "tap ShootButton", "wait 2", "aim Enemy2", "tap ShootButton", "wait 0.1");
@@ -124,7 +124,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J16_FinishedRewardedVideoContinuesAfterFailing()
+    public void FinishedRewardedVideoContinuesAfterFailing()
     {
         Run("scene FirstPerson", "aim Hostage", "tap ShootButton", "set HealthBar.fillAmount 0.3", "tap ShowRewardedAd", "wait 1");
         Assert.Equal(1, Health);
@@ -134,7 +134,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J17_LevelButtons()
+    public void LevelButtons()
     {
         Run("scene FirstPerson", "tap Pause");
         Assert.True(Shown("PauseDialog"));
@@ -153,7 +153,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J18_EnemyBulletsTakeHealthUntilDeath()
+    public void EnemyBulletsTakeHealthUntilDeath()
     {
         Run("scene FirstPerson", "put Bullet1 Player");
         Assert.Equal(0.95f, Health);
@@ -167,7 +167,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J19_BombAndDoorWaitForTheStageToBeComplete()
+    public void BombAndDoorWaitForTheStageToBeComplete()
     {
         Run("pref vehicle 1", "pref Levelno 6", "scene FirstPerson", "put Player Bombs", "put Player PlayerPosition", "put Player Bombs");
         Assert.True(Shown("Massage") && !Shown("bombdifus"));
@@ -189,7 +189,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J20_HealthPackAddsAFifthAndIsGone()
+    public void HealthPackAddsAFifthAndIsGone()
     {
         var s = Run("scene FirstPerson", "set HealthBar.fillAmount 0.5", "put Player HealthPack");
         Assert.Equal(0.7f, Health, 3);
@@ -198,7 +198,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J21_BulletCameraFliesToTheLastHitAndKills()
+    public void BulletCameraFliesToTheLastHitAndKills()
     {
         Run("scene FirstPerson", "tap ShootButton", "add bulletsc", "wait 0.5");
         Assert.NotNull(Named("bulletsc"));
@@ -210,7 +210,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J21_BulletIsGoneAfterFiveSeconds()
+    public void BulletIsGoneAfterFiveSeconds()
     {
         Run("scene FirstPerson", "aim Door", "tap ShootButton", "add bulletsc", "wait 4.9");
         Assert.NotNull(Named("bulletsc"));

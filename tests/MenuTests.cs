@@ -7,7 +7,7 @@ public class MenuTests : Play
     const string intro = "Terror broke all across the country after the rebels toppled the government. All that is left standing is a group of elite soldiers trying to restore order bit by bit. Your job is to free hostages from the terrorist strong hold and neutralise all threats.";
 
     [Fact]
-    public void J1_SplashLogsDownloadsOnTheFirstLaunchOnlyAndOpensTheMenuAfterTwoSeconds()
+    public void SplashLogsDownloadsOnTheFirstLaunchOnlyAndOpensTheMenuAfterTwoSeconds()
     {
         var first = Run("wait 1.9");
         Assert.Contains("analytics Downloads", first);
@@ -18,7 +18,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_IntroIsTypedOneFrameBehindUntilATouchShowsItAll()
+    public void IntroIsTypedOneFrameBehindUntilATouchShowsItAll()
     {
         Run("scene MainMenu", "wait 2");
         Assert.Equal(intro.Substring(0, 9), Part<Text>("textBox").text);
@@ -27,14 +27,14 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_AfterPlayATouchOnALaterVisitChangesNothing()
+    public void AfterPlayATouchOnALaterVisitChangesNothing()
     {
         Run("scene MainMenu", "tap Play", "scene MainMenu", "wait 1", "click");
         Assert.Equal("", Part<Text>("textBox").text);
     }
 
     [Fact]
-    public void J3_MusicAndSoundChoicesMuteAndSurviveARestart()
+    public void MusicAndSoundChoicesMuteAndSurviveARestart()
     {
         Run("scene MainMenu", "tap MusicOn", "tap SoundOn");
         Assert.True(Part<AudioSource>("MainMenu").mute);
@@ -51,7 +51,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_SettingsPanelOpensAndClosesWithTheTapSound()
+    public void SettingsPanelOpensAndClosesWithTheTapSound()
     {
         var s = Run("scene MainMenu", "tap settingdialog");
         Assert.True(Shown("SettingPanel"));
@@ -61,7 +61,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J5_PlayAndSkipLoadGunSelection()
+    public void PlayAndSkipLoadGunSelection()
     {
         Assert.Contains("scene GunSelection", Run("scene MainMenu", "tap MissionSkip"));
         Assert.False(MainMenus.textcheck);
@@ -70,7 +70,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J6_QuitDialogsShowHideAndQuitYesEndsTheProgram()
+    public void QuitDialogsShowHideAndQuitYesEndsTheProgram()
     {
         foreach (var scene in new[] { "MainMenu", "FirstPerson" })
         {
@@ -84,7 +84,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J7_StoreLinksAndAnEscapedFeedbackMail()
+    public void StoreLinksAndAnEscapedFeedbackMail()
     {
         var s = Run("scene MainMenu", "tap rateUs", "tap MoreGames", "tap EmailUs");
         Assert.Contains("url https://play.google.com/store/apps/details?id=com.ElmeVex.commando", s);
@@ -95,7 +95,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J8_ModeIsStoredAndOkHidesTheMapsThatGoWithItUntilBack()
+    public void ModeIsStoredAndOkHidesTheMapsThatGoWithItUntilBack()
     {
         Run("scene LevelSelection", "tap ArabianCityMode");
         Assert.Equal(2, PlayerPrefs.GetInt("Mode"));

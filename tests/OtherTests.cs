@@ -5,7 +5,7 @@ using Xunit;
 public class OtherTests : Play
 {
     [Fact]
-    public void J22_SecondLevelUi()
+    public void SecondLevelUi()
     {
         Run("scene GunSelection", "add Uimanager");
         Assert.Equal(0, Time.timeScale);
@@ -31,7 +31,7 @@ public class OtherTests : Play
     }
 
     [Fact]
-    public void J23_CameraSwitch()
+    public void CameraSwitch()
     {
         var s = Run("scene GunSelection", "add CameraActive", "set CameraActive.canActiveScript true", "wait 1.9");
         Assert.Contains("log enter", s);
@@ -42,7 +42,7 @@ public class OtherTests : Play
     }
 
     [Fact]
-    public void J24_SceneStarters()
+    public void SceneStarters()
     {
         Assert.DoesNotContain("scene FirstPerson", Run("scene GunSelection", "add S2", "add S3", "wait 0.1"));
         Assert.Contains("scene FirstPerson", More("set S2.canStart true"));
