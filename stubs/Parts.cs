@@ -28,7 +28,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
+        internal float distance;
         public Collider collider;
         public Transform transform => collider.transform;
     }
